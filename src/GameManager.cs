@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 
-using EasyRoads3Dv3;
 using UnityEngine.UI;
 
 public class GameManager : MonoBehaviour {
@@ -1536,10 +1535,12 @@ public class GameManager : MonoBehaviour {
 			
 		}
 		
-		if(PlayerPrefs.HasKey("LevelEnded")) {
+		playerInfo.diff =  PlayerPrefs.GetInt("Diff",0);
+
+		if(PlayerPrefs.HasKey("LevelEnded" + playerInfo.diff)) {
 			
 			
-			playerInfo.LevelEnded =  PlayerPrefs.GetInt("LevelEnded");
+			playerInfo.LevelEnded =  PlayerPrefs.GetInt("LevelEnded" + playerInfo.diff);
 			
 			
 		}	
@@ -1552,8 +1553,6 @@ public class GameManager : MonoBehaviour {
 			
 			
 		}
-		
-		playerInfo.diff =  PlayerPrefs.GetInt("Diff",0);
 
 	}
 	
@@ -1565,8 +1564,7 @@ public class GameManager : MonoBehaviour {
 		
 		
 		PlayerPrefs.SetInt("LevelCurrent",playerInfo.LevelCurrent);
-		// This key carries the difficulty suffix; LoadPlayerData reads the unsuffixed
-		// "LevelEnded".
+		// This key carries the difficulty suffix, as LoadPlayerData reads it.
 		PlayerPrefs.SetInt("LevelEnded"+playerInfo.diff,playerInfo.LevelEnded);
 		PlayerPrefs.SetInt("Score",playerInfo.Score);
 		

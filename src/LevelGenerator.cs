@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System;
 using UnityEngine.UI;
-using EasyRoads3D;
 
 /// <summary>
 /// Runs one construction stage: hides some wall and cell blocks of the stage template, hands them
@@ -157,7 +156,7 @@ public class LevelGenerator : MonoBehaviour {
                 // first entry is never picked.
                 int Rnd = UnityEngine.Random.Range(1, cellsListA.Count);
                 cellsListD.Add(cellsListA[Rnd].gameObject);
-                cellsListA.Remove(cellsG[Rnd].gameObject);
+                cellsListA.Remove(cellsListA[Rnd].gameObject);
                 cellsListD[i].SetActive(false);
             }
             for (int i = 0; i < RandomK; ++i)
@@ -633,8 +632,8 @@ public class LevelGenerator : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        // Nothing is checked or eased outside the GAME state.
-        if(GameManager.Instance.gameState == GameManager.GameState.GAME)
+        // Nothing is checked or eased outside the Play state.
+        if(GameManager.Instance.gameState == GameManager.GameState.Play)
         {
             if (Pass) // как только фиксит позиционирование, сразу идет поиск новых элементов и назначение их как заготовок
             {

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class GrabTheRope : MonoBehaviour {
+	public GameObject[] cilindre;
+	public bool Grab;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Main : MonoBehaviour
+{
+    public float minHookY;
+}

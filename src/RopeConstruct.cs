@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class RopeConstruct : MonoBehaviour {
+	public bool InPlus;
+	public bool InMinus;
+}
