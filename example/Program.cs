@@ -61,7 +61,8 @@ public static class Program
         if (name != null)
         {
             GameObject go = Find(name);
-            Console.WriteLine(name + ": " + (go.activeInHierarchy ? "active" : "inactive") + " at " + go.transform.position);
+            MeshRenderer look = go.GetComponent<MeshRenderer>();
+            Console.WriteLine(name + ": " + (go.activeInHierarchy ? "active" : "inactive") + " at " + go.transform.position + (look != null && look.material != null ? " " + look.material.name : ""));
             return;
         }
         foreach (GameObject go in Engine.objects.Where(o => o.activeInHierarchy))

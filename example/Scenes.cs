@@ -57,11 +57,15 @@ public static class Scenes
         GameObject platform = Obj("platformCrane", new Vector3(0, 30, 0), tower.transform);
         GameObject trolley = Obj("hookBase", new Vector3(0, 30, 15), platform.transform);
         GameObject rope = Obj("hookRope", new Vector3(0, 30, 15), trolley.transform);
+        GameObject mast = Obj("mast", new Vector3(0, 15, 0), tower.transform);
+        mast.tag = "Wall";
+        mast.AddComponent<BoxCollider>();
         rope.transform.localEulerAngles = new Vector3(90, 0, 0);
         rope.transform.localScale = new Vector3(1, 1, 10);
         rope.AddComponent<RopeConstruct>();
         GameObject hook = Obj("craneHook", default, rope.transform);
         hook.transform.localPosition = Vector3.forward;
+        hook.transform.localRotation = Quaternion.identity;
         crane.baseCrane = tower;
         crane.platformCrane = platform;
         crane.hookBase = trolley;

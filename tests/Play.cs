@@ -35,4 +35,26 @@ static class Play
     {
         return Engine.objects.Select(o => o.GetComponent<T>()).First(c => c != null);
     }
+
+    /// <summary>Holds one joystick axis for some frames, then lets it go.</summary>
+    public static void Hold(string axis, float value, int frames)
+    {
+        CrossPlatformInputManager.SetAxis(axis, value);
+        Frames(frames);
+        CrossPlatformInputManager.SetAxis(axis, 0);
+    }
+
+    /// <summary>Steers the tower crane with the joystick until its hook hangs at the target.</summary>
+    public static void Bring(Vector3 target)
+    {
+        TowerCraneControl crane = Get<TowerCraneControl>();
+        float yaw = (float)(Math.Atan2(target.x, target.z) * 180 / Math.PI);
+        float turn = (yaw - crane.platformCrane.transform.localEulerAngles.y + 540) % 360 - 180;
+        Hold("HorizontalTT", Math.Sign(turn), (int)Math.Round(Math.Abs(turn) / 0.9));
+        Vector3 trolley = crane.hookBase.transform.position;
+        float reach = new Vector3(target.x, 0, target.z).magnitude - new Vector3(trolley.x, 0, trolley.z).magnitude;
+        Hold("HorizontalTAA", Math.Sign(reach), (int)Math.Round(Math.Abs(reach) / 0.1));
+        float lower = crane.hook.transform.position.y - target.y;
+        Hold("VerticalTAA", -Math.Sign(lower), (int)Math.Round(Math.Abs(lower) / 0.1));
+    }
 }
