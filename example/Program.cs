@@ -62,7 +62,7 @@ public static class Program
         {
             GameObject go = Find(name);
             MeshRenderer look = go.GetComponent<MeshRenderer>();
-            Console.WriteLine(name + ": " + (go.activeInHierarchy ? "active" : "inactive") + " at " + go.transform.position + (look != null && look.material != null ? " " + look.material.name : ""));
+            Console.WriteLine(name + ": " + (go.activeInHierarchy ? "active" : "inactive") + " at " + go.transform.position + " rotation " + go.transform.eulerAngles + " scale " + go.transform.localScale + (look != null && look.material != null ? " " + look.material.name : ""));
             return;
         }
         foreach (GameObject go in Engine.objects.Where(o => o.activeInHierarchy))
