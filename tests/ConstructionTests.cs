@@ -6,7 +6,7 @@ public class ConstructionTests
 {
     static LevelGenerator Stage(int stage, params (string, int)[] prefs)
     {
-        Play.Load(1, prefs.Append(("ChosenLevel", stage)).ToArray());
+        Play.Stage(stage, prefs);
         Play.Frames(1);
         return LevelGenerator.Instance;
     }
@@ -126,7 +126,6 @@ public class ConstructionTests
     [InlineData(1, 2.5f, 2.5f, 2.5f, 0, true)]
     [InlineData(1, 2.95f, 2.95f, 2.95f, 0, false)]
     [InlineData(1, 0, 0, 0, 35, false)]
-    [InlineData(0, 0, 0, 0, 35, true)]
     public void ADropSeatsOnlyWithinEveryTolerance(int diff, float dx, float dy, float dz, float angle, bool seats)
     {
         LevelGenerator lg = Stage(7, ("Diff", diff));

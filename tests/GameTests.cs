@@ -4,22 +4,16 @@ using Xunit;
 
 public class GameTests
 {
-    static GameManager Stage(int stage, params (string, int)[] prefs)
-    {
-        Play.Load(1, prefs.Append(("ChosenLevel", stage)).ToArray());
-        return GameManager.Instance;
-    }
-
     [Fact]
     public void StageSetupFollowsTheSavedStage()
     {
-        GameManager gm = Stage(0);
+        GameManager gm = Play.Stage(0);
         Assert.Equal("CLEAR THE TERRAIN", gm.missText.text);
         Assert.True(gm.Traktor[0].activeSelf && gm.Rocs.activeSelf && gm.stonePadlock.activeSelf);
         Assert.False(gm.Trucks.activeSelf || gm.cube.activeSelf || gm.timerPadloc.activeSelf);
         Assert.False(gm.isTimer || gm.GetComponent<LevelGenerator>().enabled);
 
-        gm = Stage(4);
+        gm = Play.Stage(4);
         Play.Frames(1);
         Assert.Equal(GameManager.GameState.Play, gm.gameState);
         Assert.Equal("GO TO THE POINT", gm.missText.text);
@@ -27,8 +21,8 @@ public class GameTests
         Assert.Equal(gm.scladPoint.transform.position.x, gm.cube.transform.position.x);
         Assert.True(gm.screenTruck.activeSelf && gm.TruckCanvas.activeSelf && gm.parking.activeSelf && gm.isTimer);
 
-        Assert.Equal("CLEAR THE TERRAIN", Stage(12).missText.text);
-        Assert.Equal("Cell", Stage(8).Trucks.tag);
+        Assert.Equal("CLEAR THE TERRAIN", Play.Stage(12).missText.text);
+        Assert.Equal("Cell", Play.Stage(8).Trucks.tag);
     }
 
     [Theory]
@@ -37,19 +31,19 @@ public class GameTests
     [InlineData(9, 8)]
     public void CraneStagesSetTheirConstructionLevel(int stage, int level)
     {
-        GameManager gm = Stage(stage, ("constructionLevel", 3), ("first", 0));
+        GameManager gm = Play.Stage(stage, ("constructionLevel", 3), ("first", 0));
         Assert.Equal(level, gm.constructionLevel);
         Assert.True(gm.screenGame.activeSelf && gm.Crane[0].activeSelf && gm.Tutor1.activeSelf);
         Assert.False(gm.Trucks.activeSelf || gm.TruckCanvas.activeSelf || gm.isTruck);
         Assert.Equal(stage == 9, gm.heliStation.activeSelf);
         Assert.Equal(stage == 7, gm.parkingLot.activeSelf);
-        Assert.Equal(3, Stage(5, ("constructionLevel", 3), ("first", 1)).constructionLevel);
+        Assert.Equal(3, Play.Stage(5, ("constructionLevel", 3), ("first", 1)).constructionLevel);
     }
 
     [Fact]
     public void TheTruckLoadsAtThePointThenWinsThere()
     {
-        GameManager gm = Stage(4);
+        GameManager gm = Play.Stage(4);
         Play.Frames(1);
         Engine.Touch(gm.Trucks, gm.cube);
         Assert.True(gm.cargo[1].activeSelf);
@@ -59,12 +53,12 @@ public class GameTests
         Engine.Touch(gm.Trucks, gm.cube);
         Assert.True(gm.screenWin.activeSelf);
 
-        gm = Stage(8);
+        gm = Play.Stage(8);
         gm.Trucks.tag = "Zoo";
         Engine.Touch(gm.Trucks, gm.cube);
         Assert.True(gm.cargo[3].activeSelf);
 
-        gm = Stage(1);
+        gm = Play.Stage(1);
         Engine.Touch(gm.beton[0], gm.cube);
         Assert.Equal(GameManager.GameState.Win, gm.gameState);
     }
@@ -76,7 +70,7 @@ public class GameTests
     [InlineData(100, 3, 1)]
     public void WinScoresSavesAndGivesStars(int score, int storedStars, int stars)
     {
-        GameManager gm = Stage(4, ("Score", score), ("Diff", 1), ("lvl41", storedStars));
+        GameManager gm = Play.Stage(4, ("Score", score), ("Diff", 1), ("lvl41", storedStars));
         gm.Win();
         Assert.Equal("LEVEL SCORE:         300", gm.RewardText.text);
         Assert.Equal(score + 300, PlayerPrefs.GetInt("Score"));
@@ -91,7 +85,7 @@ public class GameTests
     [Fact]
     public void StageNineFliesTheCameraThenScoresAsStageTen()
     {
-        GameManager gm = Stage(9);
+        GameManager gm = Play.Stage(9);
         Play.Frames(1);
         gm.Win();
         Assert.False(gm.screenWin.activeSelf);
@@ -107,7 +101,7 @@ public class GameTests
     [Fact]
     public void TheTimerCountsDownToLose()
     {
-        GameManager gm = Stage(6, ("booster1", 1));
+        GameManager gm = Play.Stage(6, ("booster1", 1));
         Play.Frames(50);
         Assert.Equal("06:59", gm.missionTimerText.text);
         Assert.Equal("06:59", gm.missionTextTime.text);
@@ -122,7 +116,7 @@ public class GameTests
     [Fact]
     public void PauseAndResume()
     {
-        GameManager gm = Stage(4);
+        GameManager gm = Play.Stage(4);
         Play.Frames(1);
         gm.screenPause.SetActive(true);
         gm.PausePressed();
@@ -135,7 +129,7 @@ public class GameTests
         Assert.True(gm.TruckCanvas.activeSelf && gm.screenTruck.activeSelf);
         Assert.False(gm.screenPause.activeSelf);
 
-        gm = Stage(5);
+        gm = Play.Stage(5);
         gm.PausePressed();
         gm.ButtonStartPressed();
         Assert.False(gm.TruckCanvas.activeSelf || gm.screenTruck.activeSelf);
@@ -144,7 +138,7 @@ public class GameTests
     [Fact]
     public void RestartLevelReloadsAfterTwoSeconds()
     {
-        GameManager gm = Stage(4);
+        GameManager gm = Play.Stage(4);
         gm.RestartLevel();
         Play.Frames(98);
         Assert.True(gm != null);
@@ -165,7 +159,7 @@ public class GameTests
     [InlineData(10, 0, 0)]
     public void WinNextSavesTheNextStage(int stage, int next, int isNext)
     {
-        GameManager gm = Stage(0);
+        GameManager gm = Play.Stage(0);
         gm.CurrentBridge = stage;
         gm.ButtonWinNext();
         Play.Frames(1);
@@ -179,7 +173,7 @@ public class GameTests
     [InlineData("ButtonBackToMenu", -1)]
     public void MenuButtonsLoadTheMenu(string button, int paramLevel)
     {
-        GameManager gm = Stage(3);
+        GameManager gm = Play.Stage(3);
         Time.timeScale = 0;
         typeof(GameManager).GetMethod(button).Invoke(gm, null);
         Play.Frames(1);
@@ -191,7 +185,7 @@ public class GameTests
     [Fact]
     public void CraneOrTruckAndTutorial()
     {
-        GameManager gm = Stage(4);
+        GameManager gm = Play.Stage(4);
         gm.YouCrane();
         Assert.True(gm.screenGame.activeSelf && gm.Tutor1.activeSelf);
         Assert.False(gm.screenTruck.activeSelf || gm.Trucks.activeSelf || gm.TruckCanvas.activeSelf || gm.isTruck);
@@ -209,11 +203,11 @@ public class GameTests
     [Fact]
     public void ScoreLabelAndGoingBroke()
     {
-        GameManager gm = Stage(3, ("Score", 250));
+        GameManager gm = Play.Stage(3, ("Score", 250));
         Play.Frames(1);
         Assert.Equal("250", ScoreText.Instance.score.text);
 
-        gm = Stage(3, ("Score", -250));
+        gm = Play.Stage(3, ("Score", -250));
         Play.Frames(1);
         Assert.Equal("-250", ScoreText.Instance.score.text);
         Assert.True(gm.screenAds.activeSelf);

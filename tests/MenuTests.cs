@@ -128,13 +128,13 @@ public class MenuTests
         Assert.Equal(new[] { true, true, false }, shop.boughtCranes);
         Assert.True(shop.boughtCars[0]);
 
-        Play.Load(1, save.Append(("ChosenLevel", 5)).ToArray());
+        Play.Stage(5, save);
         GameManager gm = GameManager.Instance;
         Assert.Same(gm.trucsMaterials[2], gm.Trucks.GetComponent<MeshRenderer>().material);
         Assert.Equal(new[] { false, true, false }, gm.Crane.Select(c => c.activeSelf));
         Play.Load(1, save);
         Assert.True(GameManager.Instance.Traktor[2].activeSelf);
-        Play.Load(1, save.Append(("ChosenLevel", 1)).ToArray());
+        Play.Stage(1, save);
         Assert.True(GameManager.Instance.beton[1].activeSelf);
     }
 }

@@ -21,6 +21,13 @@ static class Play
         Engine.LoadScene(scene);
     }
 
+    /// <summary>Starts scene 1 on a saved ChosenLevel.</summary>
+    public static GameManager Stage(int stage, params (string key, int value)[] prefs)
+    {
+        Load(1, prefs.Append(("ChosenLevel", stage)).ToArray());
+        return GameManager.Instance;
+    }
+
     public static void Frames(int n)
     {
         for (int i = 0; i < n; i++) Engine.Frame();
