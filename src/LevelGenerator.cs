@@ -161,9 +161,9 @@ public class LevelGenerator : MonoBehaviour {
             }
             for (int i = 0; i < RandomK; ++i)
             {
-                int Rnd = UnityEngine.Random.Range(1, wallsG.Length);
-                wallsListA.Remove(wallsG[Rnd].gameObject);
-                wallsListD.Add(wallsG[Rnd].gameObject);
+                int Rnd = UnityEngine.Random.Range(1, wallsListA.Count);
+                wallsListD.Add(wallsListA[Rnd].gameObject);
+                wallsListA.Remove(wallsListA[Rnd].gameObject);
                 wallsListD[i].SetActive(false);
             }
         }

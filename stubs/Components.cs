@@ -56,7 +56,6 @@ namespace UnityEngine
     {
         public Collider collider;
         public float distance;
-        public Vector3 point;
     }
 
     public static class Physics
@@ -95,7 +94,7 @@ namespace UnityEngine
                     if (near >= 0 && near <= far && near <= maxDistance && (!found || near < hit.distance))
                     {
                         found = true;
-                        hit = new RaycastHit { collider = box, distance = near, point = origin + dir * near };
+                        hit = new RaycastHit { collider = box, distance = near };
                     }
                 }
             }

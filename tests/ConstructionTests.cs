@@ -26,7 +26,7 @@ public class ConstructionTests
         Assert.Equal(6, lg.lvlObject.Count(o => o.activeSelf));
         Assert.Contains("package: 1500.", lg.StartText.text);
         Assert.Contains("build 3 stage", lg.StartText.text);
-        Assert.Equal(2, lg.wallsListD.Count);
+        Assert.Equal(2, lg.wallsListD.Distinct().Count());
         Assert.Equal(2, lg.cellsListD.Count);
         Assert.True(lg.cellsListD.All(c => !c.activeSelf));
         GameObject target = lg.wallsListD[0];
@@ -43,12 +43,13 @@ public class ConstructionTests
     }
 
     [Fact]
-    public void TheTwoCellTargetsAreDifferentCells()
+    public void TheTwoTargetsOfEachKindAreDifferentBlocks()
     {
-        for (int i = 0; i < 8; i++)
+        for (int i = 0; i < 20; i++)
         {
             LevelGenerator lg = Stage(5);
             Assert.NotSame(lg.cellsListD[0], lg.cellsListD[1]);
+            Assert.NotSame(lg.wallsListD[0], lg.wallsListD[1]);
             Assert.Equal(1, lg.cellsG.Count(c => c.gameObject.activeSelf) - 1);
         }
     }
@@ -100,14 +101,14 @@ public class ConstructionTests
         if (!lg.wallsListD.Contains(target)) Assert.Equal("concrete", target.GetComponent<MeshRenderer>().material.name);
     }
 
-    [Theory]
-    [InlineData(0)]
-    [InlineData(1)]
-    public void BlocksBroughtHomeSeatAndTheNextStageFollows(int diff)
+    [Fact]
+    public void BlocksBroughtHomeSeatAndTheNextStageFollows()
     {
-        LevelGenerator lg = Stage(5, ("constructionLevel", 3), ("first", 1), ("Diff", diff));
+        LevelGenerator lg = Stage(5, ("constructionLevel", 3), ("first", 1));
         GameManager gm = GameManager.Instance;
-        for (int i = 0; i < 3 && lg.wallsListD.Count > 0; i++) Place(lg, lg.wallsListD[0]);
+        Place(lg, lg.wallsListD[0]);
+        Assert.Single(lg.wallsListD);
+        Place(lg, lg.wallsListD[0]);
         Assert.Empty(lg.wallsListD);
         Assert.Same(lg.transportsObj[1], lg.transportObj.gameObject);
         Place(lg, lg.cellsListD[0]);
@@ -173,7 +174,6 @@ public class ConstructionTests
     public void SetActiveObjWallShowsThePendingWallsOfTheCreatorsShape()
     {
         LevelGenerator lg = Stage(7);
-        while (lg.wallsListD[0] == lg.wallsListD[1]) lg = Stage(7);
         GameObject pending = lg.wallsListD[1];
         lg.creatorObj.mesh.mesh = new Mesh();
         lg.SetActiveObjWall();

@@ -23,6 +23,7 @@ public class GameTests
 
         Assert.Equal("CLEAR THE TERRAIN", Play.Stage(12).missText.text);
         Assert.Equal("Cell", Play.Stage(8).Trucks.tag);
+        Assert.Equal(3, Play.Stage(5, ("constructionLevel", 3), ("first", 1)).constructionLevel);
     }
 
     [Theory]
@@ -37,7 +38,6 @@ public class GameTests
         Assert.False(gm.Trucks.activeSelf || gm.TruckCanvas.activeSelf || gm.isTruck);
         Assert.Equal(stage == 9, gm.heliStation.activeSelf);
         Assert.Equal(stage == 7, gm.parkingLot.activeSelf);
-        Assert.Equal(3, Play.Stage(5, ("constructionLevel", 3), ("first", 1)).constructionLevel);
     }
 
     [Fact]

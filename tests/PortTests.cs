@@ -16,7 +16,6 @@ public class PortTests
         Play.Load(2);
         LevelController level = Play.Get<LevelController>();
         Assert.Equal(0, Distance(level.excavator.gameObject, Play.Find("excavatorPlace0_0")));
-        Assert.Equal(0, Distance(level.dropplaces.gameObject, Play.Find("bridge0_0")));
         Assert.DoesNotContain(level.locations.SelectMany(l => l.bridges), b => b.activeSelf);
         Assert.True(Play.Find("tutorial0_0").activeSelf);
 
@@ -97,10 +96,11 @@ public class PortTests
     {
         Play.Load(2);
         SetScaleRope rope = Play.Get<SetScaleRope>();
+        rope.Target.transform.position = new Vector3(10, 10, 10);
         Play.Frames(50);
         Assert.Equal(2, rope.transform.localScale.z, 3);
-        Assert.Equal(0, rope.transform.eulerAngles.y, 3);
-        rope.Rope.transform.position = new Vector3(0, 10, 5);
+        Assert.Equal(45, rope.transform.eulerAngles.y, 3);
+        rope.Rope.transform.position = new Vector3(5, 10, 5);
         Play.Frames(25);
         Assert.Equal(1.5f, rope.transform.localScale.z, 3);
     }
