@@ -74,6 +74,7 @@ public static class Scenes
         crane.hookMoves = new[] { Obj("jibNear", new Vector3(0, 30, 5), platform.transform), Obj("jibFar", new Vector3(0, 30, 25), platform.transform) };
         crane.baseMoves = new[] { Obj("railLeft", new Vector3(-5, 0, 0)), Obj("railRight", new Vector3(5, 0, 0)) };
         crane.speedRotBase = 45;
+        crane.SpeedRotHook = 30;
         crane.speedMoveBase = 5;
         crane.speedMoveHook = 5;
         crane.minRopeScale = 2;

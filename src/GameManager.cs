@@ -1282,7 +1282,7 @@ public class GameManager : MonoBehaviour {
 
 				
 			}
-			else {
+			else if (PlayerPrefs.GetInt("lvl"+CurrentBridge+playerInfo.diff)<1) {
 				
 				PlayerPrefs.SetInt("lvl"+CurrentBridge+playerInfo.diff,1);
 				

@@ -329,9 +329,9 @@ public class LevelGenerator : MonoBehaviour {
             if (wallorcell == true)
             {
                 // A drop passes only if all five tests hold: total distance under
-                // HardnessDistance, x under wDistance, z under lDistance, y under hDistance, and z
-                // Euler angle under yRot. On easy that means within 7 units overall, 5 per axis
-                // and 40°.
+                // HardnessDistance, x under wDistance, z under lDistance, y under hDistance, and the
+                // shorter turn between z Euler angles under yRot. On easy that means within 7 units
+                // overall, 5 per axis and 40°.
                 if ((transportObj.transform.position - wallsListD[0].transform.position).magnitude < HardnessDistance)
 
                     if (Mathf.Abs(transportObj.transform.position.x - wallsListD[0].transform.position.x) < wDistance)
@@ -340,7 +340,7 @@ public class LevelGenerator : MonoBehaviour {
 
                             if (Mathf.Abs(transportObj.transform.position.y - wallsListD[0].transform.position.y) < hDistance)
 
-                                if (Mathf.Abs(transportObj.transform.eulerAngles.z - wallsListD[0].transform.eulerAngles.z) < yRot)
+                                if (Mathf.Abs(Mathf.DeltaAngle(transportObj.transform.eulerAngles.z, wallsListD[0].transform.eulerAngles.z)) < yRot)
                                 {
                                     // Pass stops Update from calling MissionCheck again until
                                     // FinishRotate clears it.
@@ -358,7 +358,7 @@ public class LevelGenerator : MonoBehaviour {
 
                             if (Mathf.Abs(transportObj.transform.position.y - cellsListD[0].transform.position.y) < hDistance)
 
-                                if (Mathf.Abs(transportObj.transform.eulerAngles.z - cellsListD[0].transform.eulerAngles.z) < yRot)
+                                if (Mathf.Abs(Mathf.DeltaAngle(transportObj.transform.eulerAngles.z, cellsListD[0].transform.eulerAngles.z)) < yRot)
                                 {
                                     Pass = true;
                                     FinishMission();
@@ -480,10 +480,10 @@ public class LevelGenerator : MonoBehaviour {
             wallsListD[0].transform.position = Vector3.Lerp(wallsListD[0].transform.position, pos, Time.deltaTime);
             wallsListD[0].transform.rotation = Quaternion.Lerp(wallsListD[0].transform.rotation, rot, Time.deltaTime);
             wallsListD[0].transform.localScale = Vector3.Lerp(wallsListD[0].transform.localScale, scale, Time.deltaTime);
-            // The block counts as seated once position, Euler angles and scale are each within
-            // 0.05 of the slot.
+            // The block counts as seated once position and scale are each within 0.05 of the
+            // slot, and its rotation within 0.05°.
             if ((wallsListD[0].transform.position - pos).magnitude < 0.05f)
-                if ((wallsListD[0].transform.rotation.eulerAngles - rot.eulerAngles).magnitude < 0.05f)
+                if (Quaternion.Angle(wallsListD[0].transform.rotation, rot) < 0.05f)
                     if ((wallsListD[0].transform.localScale - scale).magnitude < 0.05f)
                     {
                         finish = false;
@@ -526,7 +526,7 @@ public class LevelGenerator : MonoBehaviour {
             cellsListD[0].transform.rotation = Quaternion.Lerp(cellsListD[0].transform.rotation, rot, Time.deltaTime);
             cellsListD[0].transform.localScale = Vector3.Lerp(cellsListD[0].transform.localScale, scale, Time.deltaTime);
             if ((cellsListD[0].transform.position - pos).magnitude < 0.05f)
-                if ((cellsListD[0].transform.rotation.eulerAngles - rot.eulerAngles).magnitude < 0.05f)
+                if (Quaternion.Angle(cellsListD[0].transform.rotation, rot) < 0.05f)
                     if ((cellsListD[0].transform.localScale - scale).magnitude < 0.05f)
                     {
                         finish = false;

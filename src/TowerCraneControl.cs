@@ -47,7 +47,7 @@ public class TowerCraneControl : MonoBehaviour {
 		//вращение платформы
 		platformCrane.transform.localEulerAngles += new Vector3 (0, speedRotBase * Time.deltaTime * rotateb, 0);
 		//вращение крюка и веса
-		hook.transform.localEulerAngles += new Vector3 (0, 0, speedRotBase * Time.deltaTime * rotateh);
+		hook.transform.localEulerAngles += new Vector3 (0, 0, SpeedRotHook * Time.deltaTime * rotateh);
 		if (moveh > 0) {
 			// The limits are checked before the step, so the length can pass them by up to one
 			// frame's step.

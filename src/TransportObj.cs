@@ -48,7 +48,6 @@ public class TransportObj : MonoBehaviour {
     //отключение столкновений с объектом на 10 секунд
 	IEnumerator LoseRewars()
 	{
-		// A Lose still running from an earlier hit also clears Crush when it ends.
 		Crush = true;
 		yield return new WaitForSeconds (10);
 		Crush = false;
@@ -56,6 +55,7 @@ public class TransportObj : MonoBehaviour {
 
 	public void Rew()
 	{
+		StopAllCoroutines ();
 		StartCoroutine (LoseRewars ());
 	}
 

@@ -161,6 +161,13 @@ namespace UnityEngine
             return new Quaternion(a.x * wa + b.x * wb, a.y * wa + b.y * wb, a.z * wa + b.z * wb, a.w * wa + b.w * wb);
         }
 
+        /// <summary>The angle in degrees of the rotation that takes a to b.</summary>
+        public static float Angle(Quaternion a, Quaternion b)
+        {
+            Quaternion d = Inverse(a) * b;
+            return (float)(Math.Atan2(Math.Sqrt(d.x * d.x + d.y * d.y + d.z * d.z), Math.Abs(d.w)) * 360 / Math.PI);
+        }
+
         static float Dot(Quaternion a, Quaternion b) { return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w; }
     }
 
@@ -168,6 +175,13 @@ namespace UnityEngine
     {
         public static float Abs(float f) { return Math.Abs(f); }
         public static float Sin(float f) { return (float)Math.Sin(f); }
+
+        /// <summary>The shortest signed turn in degrees from current to target, in [-180, 180].</summary>
+        public static float DeltaAngle(float current, float target)
+        {
+            float d = (target - current) % 360;
+            return d > 180 ? d - 360 : d < -180 ? d + 360 : d;
+        }
         internal static float Clamp01(float t) { return t < 0 ? 0 : t > 1 ? 1 : t; }
     }
 

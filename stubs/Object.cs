@@ -143,6 +143,11 @@ namespace UnityEngine
             Engine.StartCoroutine(this, routine);
             return new Coroutine();
         }
+
+        public void StopAllCoroutines()
+        {
+            Engine.StopCoroutines(this);
+        }
     }
 
     public sealed class Coroutine { }

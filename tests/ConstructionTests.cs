@@ -72,7 +72,7 @@ public class ConstructionTests
         Play.Hold("VerticalTAA", 1, 300);
         Assert.InRange(crane.hookRope.transform.localScale.z, 1.9, 2);
         Play.Hold("VerticalTT", 1, 10);
-        Assert.Equal(9, crane.hook.transform.localEulerAngles.z, 1);
+        Assert.Equal(6, crane.hook.transform.localEulerAngles.z, 1);
         Play.Frames(100);
         Assert.True((lg.transportObj.transform.position - crane.hook.transform.position).magnitude < 0.1f);
 
@@ -87,7 +87,7 @@ public class ConstructionTests
         Assert.Equal(90, crane.platformCrane.transform.localEulerAngles.y, 1);
         Assert.Equal(10, crane.hookBase.transform.localPosition.z, 2);
         Assert.Equal(7, crane.hookRope.transform.localScale.z, 1);
-        Assert.Equal(54, crane.hook.transform.localEulerAngles.z, 1);
+        Assert.Equal(36, crane.hook.transform.localEulerAngles.z, 1);
     }
 
     static void Place(LevelGenerator lg, GameObject target)
@@ -127,14 +127,18 @@ public class ConstructionTests
     [InlineData(1, 2.5f, 2.5f, 2.5f, 0, true)]
     [InlineData(1, 2.95f, 2.95f, 2.95f, 0, false)]
     [InlineData(1, 0, 0, 0, 35, false)]
+    [InlineData(1, 0, 0, 0, -5, true)]
     public void ADropSeatsOnlyWithinEveryTolerance(int diff, float dx, float dy, float dz, float angle, bool seats)
     {
         LevelGenerator lg = Stage(7, ("Diff", diff));
+        GameObject target = lg.wallsListD[0];
         lg.transportObj.GetComponent<SmoothOnlyFollow>().enabled = false;
-        lg.transportObj.transform.position = lg.wallsListD[0].transform.position + new Vector3(dx, dy, dz);
+        lg.transportObj.transform.position = target.transform.position + new Vector3(dx, dy, dz);
         lg.transportObj.transform.rotation = Quaternion.Euler(0, 0, angle);
         Play.Frames(1);
         Assert.Equal(seats, lg.Pass);
+        Play.Frames(400);
+        Assert.Equal(seats, !lg.wallsListD.Contains(target));
     }
 
     [Theory]

@@ -67,7 +67,7 @@ public class GameTests
     [InlineData(4900, 0, 3)]
     [InlineData(2800, 0, 2)]
     [InlineData(2800, 3, 3)]
-    [InlineData(100, 3, 1)]
+    [InlineData(100, 0, 1)]
     public void WinScoresSavesAndGivesStars(int score, int storedStars, int stars)
     {
         GameManager gm = Play.Stage(4, ("Score", score), ("Diff", 1), ("lvl41", storedStars));
