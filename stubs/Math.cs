@@ -182,6 +182,7 @@ namespace UnityEngine
             float d = (target - current) % 360;
             return d > 180 ? d - 360 : d < -180 ? d + 360 : d;
         }
+
         internal static float Clamp01(float t) { return t < 0 ? 0 : t > 1 ? 1 : t; }
     }
 
